@@ -1,0 +1,17 @@
+namespace BizUnit.UIAutomation.Core.Actions
+{
+    using System.Windows.Automation;
+
+    /// <summary>
+    /// Removes the current item from its container's selection through SelectionItemPattern.
+    /// </summary>
+    public class RemoveFromSelection: IAction
+    {
+
+        public void Execute(ref AutomationElement element)
+        {
+            SelectionItemPattern toggle = (SelectionItemPattern)element.GetCurrentPattern(SelectionItemPattern.Pattern);
+            toggle.RemoveFromSelection(); 
+        }
+    }
+}
