@@ -574,6 +574,57 @@ namespace Acme.SimpleBizTalkProject {
             }
         }
         
+        // Service body: creates the port and its activation subscription, starts the scope of
+        // segment1 and waits for it, then cleans up, ends the service and commits. Its Progress
+        // values 0 to 4 match the five entries of __progressLocation0.
+        public global::Microsoft.XLANGs.Core.StopConditions segment0(global::Microsoft.XLANGs.Core.StopConditions stopOn) {
+            global::Microsoft.XLANGs.Core.Segment s = _segments[0];
+            global::Microsoft.XLANGs.Core.Context context = ((global::Microsoft.XLANGs.Core.Context)(_stateMgrs[0]));
+            __SimpleOrchestration_root_0 root = ((__SimpleOrchestration_root_0)(_stateMgrs[0]));
+            switch (s.Progress) {
+                case 0:
+                    Rcv_Input = new PortType_1();
+                    root.__subWrapper0 = new global::Microsoft.XLANGs.Core.SubscriptionWrapper(ActivationSubGuids[0], Rcv_Input, this);
+                    if (!PostProgressInc(s, context, 1)) {
+                        return global::Microsoft.XLANGs.Core.StopConditions.Paused;
+                    }
+                    goto case 1;
+                case 1:
+                    _stateMgrs[1] = new __SimpleOrchestration_1(this);
+                    _segments[1].Start();
+                    if (!PostProgressInc(s, context, 2)) {
+                        return global::Microsoft.XLANGs.Core.StopConditions.Paused;
+                    }
+                    goto case 2;
+                case 2:
+                    // Segment1 reports here through PredecessorDone when it has finished.
+                    if (!s.PredecessorsDone) {
+                        return global::Microsoft.XLANGs.Core.StopConditions.Blocked;
+                    }
+                    if (!PostProgressInc(s, context, 3)) {
+                        return global::Microsoft.XLANGs.Core.StopConditions.Paused;
+                    }
+                    goto case 3;
+                case 3:
+                    if (!PreProgressInc(s, context, 4)) {
+                        return global::Microsoft.XLANGs.Core.StopConditions.Paused;
+                    }
+                    if ((Rcv_Input != null)) {
+                        Rcv_Input.Close(context, s);
+                        Rcv_Input = null;
+                    }
+                    root.__subWrapper0 = null;
+                    context.Finally();
+                    Tracker.FireEvent(__eventLocations[5], __eventData[6], _stateMgrs[0].TrackDataStream);
+                    goto case 4;
+                case 4:
+                    s.SegmentDone();
+                    context.OnCommit();
+                    break;
+            }
+            return global::Microsoft.XLANGs.Core.StopConditions.Completed;
+        }
+        
         // Body of the orchestration: receive, trace in, choose a branch by BranchToTake, trace
         // out, then commit. It returns Paused, Blocked or InBreakpoint to suspend and is called
         // again to carry on from s.Progress.
@@ -1086,6 +1137,21 @@ namespace Acme.SimpleBizTalkProject {
                 Finally();
                 return false;
             }
+        }
+    }
+    
+    [System.Serializable()]
+    internal sealed class PortType_1 : global::Microsoft.BizTalk.XLANGs.BTXEngine.BTXPortBase {
+        
+        // One-way: takes a VerySimpleMessage.
+        public static global::Microsoft.XLANGs.Core.OperationInfo Operation_1 = new global::Microsoft.XLANGs.Core.OperationInfo("Operation_1", typeof(global::Acme.SimpleBizTalkProject.__messagetype_Acme_SimpleBizTalkProject_VerySimpleMessage));
+    }
+    
+    [System.Serializable()]
+    public sealed class __Acme_SimpleBizTalkProject_VerySimpleMessage__ : global::Microsoft.XLANGs.Core.Part {
+        
+        public __Acme_SimpleBizTalkProject_VerySimpleMessage__(global::Microsoft.BizTalk.XLANGs.BTXEngine.BTXMessage msg, string name, int index) : 
+                base(msg, name, index) {
         }
     }
 }
