@@ -82,16 +82,3 @@ namespace BizUnit.BizUnitOM
         void Validate(Context context);
     }
 }
-
-namespace Microsoft.Services.BizTalkApplicationFramework.BizUnit
-{
-    /// <summary>
-    /// The runner under its older name.
-    /// </summary>
-    public class BizUnit : global::BizUnit.BizUnit
-    {
-        public BizUnit(string testCasePath) : base(testCasePath)
-        {
-        }
-    }
-}
