@@ -62,23 +62,4 @@ namespace BizUnit
             return null;
         }
     }
-
-    /// <summary>
-    /// A test step as the runner calls it: with its own settings element.
-    /// </summary>
-    public interface ITestStep
-    {
-        void Execute(XmlNode testConfig, Context context);
-    }
-}
-
-namespace BizUnit.BizUnitOM
-{
-    using System.Xml;
-
-    public interface ITestStepOM : ITestStep
-    {
-        void Execute(Context context);
-        void Validate(Context context);
-    }
 }

@@ -1,0 +1,57 @@
+namespace BizUnit.UIAutomation.Core.Parser
+{
+    using System;
+    using System.Globalization;
+
+    /// <summary>
+    /// Compares the property named by the left terminal with the right terminal's text, converted
+    /// to the property value's type. A property the element lacks equals nothing.
+    /// </summary>
+    public class SingleCondition : ISingleCondition
+    {
+        #region private members
+        private readonly ITerminal left;
+        private readonly ComparisonOperator operatior;
+        private readonly ITerminal right;
+        #endregion private members
+
+        #region ctor
+        public SingleCondition(ITerminal left, ComparisonOperator operatior, ITerminal right)
+        {
+            this.left = left;
+            this.operatior = operatior;
+            this.right = right;
+        }
+        #endregion ctor
+
+        #region ISingleCondition Members
+        public ITerminal Left
+        {
+            get { return this.left; }
+        }
+
+        public ComparisonOperator Operatior
+        {
+            get { return this.operatior; }
+        }
+
+        public ITerminal Right
+        {
+            get { return this.right; }
+        }
+
+        public ConditionType Type
+        {
+            get { return ConditionType.SingleCondition; }
+        }
+
+        public bool Evaluate(IPropertyContext propertyContext)
+        {
+            IProperty property = propertyContext.GetProperty(this.left.Token);
+            bool equal = property != null && property.Value != null
+                && property.Value.CompareTo(property.Value is string ? this.right.Token : Convert.ChangeType(this.right.Token, property.Value.GetType(), CultureInfo.InvariantCulture)) == 0;
+            return this.operatior == ComparisonOperator.Equal ? equal : !equal;
+        }
+        #endregion
+    }
+}
