@@ -7,7 +7,6 @@ namespace Microsoft.BizTalk.CAT.BestPractices.Framework.Instrumentation
     using System.Configuration;
     using System.IO;
     using System.Linq;
-    using System.Text;
     using System.Threading;
 
     public static class RealtimeTraceSession
@@ -48,7 +47,7 @@ namespace Microsoft.BizTalk.CAT.BestPractices.Framework.Instrumentation
                 return;
             string name = DateTime.UtcNow.Ticks.ToString("D19") + "-" + Interlocked.Increment(ref sequence).ToString("D9") + "-" + Guid.NewGuid().ToString("N");
             string temporary = Path.Combine(root, name + ".tmp");
-            File.WriteAllText(temporary, text, Encoding.UTF8);
+            File.WriteAllText(temporary, text);
             try
             {
                 File.Move(temporary, Path.Combine(root, session, name + ".evt"));
@@ -71,7 +70,7 @@ namespace Microsoft.BizTalk.CAT.BestPractices.Framework.Instrumentation
                 ? Directory.GetFiles(folder, "*.evt").Select(Path.GetFileName).Where(n => string.CompareOrdinal(n, after) > 0).OrderBy(n => n, StringComparer.Ordinal).ToArray()
                 : new string[0];
             last = names.Length > 0 ? names[names.Length - 1] : after;
-            return names.Select(n => File.ReadAllText(Path.Combine(folder, n), Encoding.UTF8)).ToArray();
+            return names.Select(n => File.ReadAllText(Path.Combine(folder, n))).ToArray();
         }
     }
 }
