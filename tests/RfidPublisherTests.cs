@@ -13,10 +13,11 @@ namespace Acme.Tests
     [TestFixture]
     public class RfidPublisherTests
     {
-        [Test]
-        public void ATagReadPublishedByTheHandlerIsPrintedBySubscriberA()
+        [TestCase("SubscriberA", "Application A waiting to recieve messages")]
+        [TestCase("SubscriberB", "Application waiting to recieve messages")]
+        public void ATagReadPublishedByTheHandlerIsPrintedByTheSubscriber(string program, string ready)
         {
-            ProcessStartInfo start = new ProcessStartInfo(Path.Combine(TestContext.CurrentContext.TestDirectory, "SubscriberA.exe"))
+            ProcessStartInfo start = new ProcessStartInfo(Path.Combine(TestContext.CurrentContext.TestDirectory, program + ".exe"))
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
@@ -27,7 +28,7 @@ namespace Acme.Tests
                 BlockingCollection<string> lines = new BlockingCollection<string>();
                 subscriber.OutputDataReceived += (sender, e) => { if (e.Data != null) lines.Add(e.Data); };
                 subscriber.BeginOutputReadLine();
-                NextLine(lines, "Application A waiting to recieve messages");
+                NextLine(lines, ready);
 
                 byte[] id = Guid.NewGuid().ToByteArray();
                 NSBEventPublisher handler = new NSBEventPublisher();
