@@ -33,7 +33,7 @@ namespace System.Messaging
         public void Purge()
         {
             foreach (string id in this.Ids())
-                this.Take(id);
+                File.Delete(Path.Combine(this.folder, id + ".msg"));
         }
 
         /// <summary>

@@ -146,7 +146,7 @@ namespace NServiceBus.Unicast
         /// <summary>
         /// A queue that does not exist yet is created, as a remote one would hold the message until read.
         /// </summary>
-        private static MessageQueue OpenQueue(string path)
+        internal static MessageQueue OpenQueue(string path)
         {
             return MessageQueue.Exists(path) ? new MessageQueue(path) : MessageQueue.Create(path);
         }
@@ -192,7 +192,7 @@ namespace NServiceBus.Unicast.Subscriptions.Msmq
 
         public void Init()
         {
-            this.queue = MessageQueue.Exists(this.queuePath) ? new MessageQueue(this.queuePath) : MessageQueue.Create(this.queuePath);
+            this.queue = UnicastBus.OpenQueue(this.queuePath);
             MessageEnumerator stored = this.queue.GetMessageEnumerator2();
             while (stored.MoveNext())
             {
