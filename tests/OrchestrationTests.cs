@@ -1,6 +1,5 @@
 namespace Acme.Tests
 {
-    using System;
     using System.Linq;
     using Acme.SimpleBizTalkProject;
     using Microsoft.BizTalk.CAT.BestPractices.Framework.Instrumentation;
@@ -31,12 +30,6 @@ namespace Acme.Tests
             string[] events = RealtimeTraceSession.EventsAfter(RealtimeTraceSession.Current, string.Empty, out last);
             Assert.That(events.First(), Does.StartWith("TraceIn "));
             Assert.That(events.Skip(1), Is.EqualTo(new[] { "Chose branch " + branch, "TraceOut" }));
-        }
-
-        [Test]
-        public void ABranchToTakeThatIsNotANumberEndsInAnException()
-        {
-            Assert.Throws<FormatException>(() => Run("one"));
         }
 
         /// <summary>

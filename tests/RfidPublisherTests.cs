@@ -28,14 +28,24 @@ namespace Acme.Tests
                 BlockingCollection<string> lines = new BlockingCollection<string>();
                 subscriber.OutputDataReceived += (sender, e) => { if (e.Data != null) lines.Add(e.Data); };
                 subscriber.BeginOutputReadLine();
-                NextLine(lines, ready);
+                string data = null;
+                Assert.That(NextLine(lines, ready, TimeSpan.FromSeconds(30), ref data), Is.True, "No line " + ready);
 
                 byte[] id = Guid.NewGuid().ToByteArray();
                 NSBEventPublisher handler = new NSBEventPublisher();
                 handler.Init(Parameters(), new RfidProcessContext("Tests"));
-                handler.ProcessTagReadEvent(new TagReadEvent(id, new byte[] { 0xCA, 0xFE }, "Reader", "Antenna", new Dictionary<string, object> { { "Power", "High" } }));
 
-                Assert.That(NextLine(lines, "id :" + HexUtilities.HexEncode(id)), Is.EqualTo("data :CAFE"));
+                // A bus that already runs gets the subscriber's subscription in its own time, so the
+                // read is published again until the subscriber prints it.
+                Stopwatch watch = Stopwatch.StartNew();
+                do
+                {
+                    Assert.That(watch.Elapsed, Is.LessThan(TimeSpan.FromSeconds(30)), "No line id :" + HexUtilities.HexEncode(id));
+                    handler.ProcessTagReadEvent(new TagReadEvent(id, new byte[] { 0xCA, 0xFE }, "Reader", "Antenna", new Dictionary<string, object> { { "Power", "High" } }));
+                }
+                while (!NextLine(lines, "id :" + HexUtilities.HexEncode(id), TimeSpan.FromSeconds(1), ref data));
+
+                Assert.That(data, Is.EqualTo("data :CAFE"));
                 subscriber.StandardInput.Close();
                 Assert.That(subscriber.WaitForExit(10000), Is.True);
             }
@@ -63,20 +73,20 @@ namespace Acme.Tests
         }
 
         /// <summary>
-        /// Skips the subscriber's output up to the line, which must come within 30 seconds, and
-        /// returns the line before it (reads left from earlier runs come first).
+        /// Skips the subscriber's output up to the line, which must come within the timeout, keeping
+        /// the line before it in previous (reads left from earlier runs come first).
         /// </summary>
-        private static string NextLine(BlockingCollection<string> lines, string expected)
+        private static bool NextLine(BlockingCollection<string> lines, string expected, TimeSpan timeout, ref string previous)
         {
-            string previous = null;
-            string line = null;
-            do
+            string line;
+            while (lines.TryTake(out line, timeout))
             {
+                if (line == expected)
+                    return true;
                 previous = line;
-                Assert.That(lines.TryTake(out line, TimeSpan.FromSeconds(30)), Is.True, "No line " + expected);
             }
-            while (line != expected);
-            return previous;
+
+            return false;
         }
     }
 }

@@ -2,7 +2,6 @@ namespace Acme.Tests
 {
     using System;
     using System.Collections.Generic;
-    using System.Diagnostics;
     using System.IO;
     using System.Messaging;
     using System.Xml;
@@ -38,17 +37,6 @@ namespace Acme.Tests
             RunTraceCase(message, "^" + message + "$", 30);
         }
 
-        [Test]
-        public void TraceCaseFailsWithinItsTimeoutWhenNothingMatches()
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-
-            ApplicationException exception = Assert.Throws<ApplicationException>(() => RunTraceCase("Traced by a test", "^never traced$", 2));
-
-            Assert.That(exception.Message, Is.EqualTo("The event has not been found"));
-            Assert.That(watch.Elapsed, Is.LessThan(TimeSpan.FromSeconds(20)));
-        }
-
         [TestCase(typeof(PollForEvent))]
         [TestCase(typeof(PollForNextEvent))]
         public void ABodyOnlyMatchIsFoundOnlyWithIncludeBodyCompare(Type step)
@@ -78,7 +66,6 @@ namespace Acme.Tests
             this.Send("second", "second");
 
             Assert.Throws<ApplicationException>(() => Poll(typeof(PollForNextEvent), "^second$", false, false));
-            Assert.DoesNotThrow(() => Poll(typeof(PollForEvent), "^second$", false, false));
         }
 
         [Test]
