@@ -3,6 +3,7 @@ namespace Acme.Tests
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using System.IO;
     using System.Linq;
     using System.Xml;
     using BizUnit;
@@ -46,9 +47,14 @@ namespace Acme.Tests
         [TestCase("@Name='One' and @Enabled=false", false)]
         [TestCase("@Missing!='x' and @Missing!='y'", true)]
         [TestCase("(@Name='Two' or @Missing='x') and @Enabled=true", false)]
+        [TestCase("@Access='readwrite'", true)]
+        [TestCase(@"@Text='it\'s'", true)]
         public void ConditionsAreEvaluatedAgainstTheElementsProperties(string condition, bool expected)
         {
-            Dictionary<string, IComparable> element = new Dictionary<string, IComparable> { { "Name", "One" }, { "Enabled", true }, { "Count", 3 } };
+            Dictionary<string, IComparable> element = new Dictionary<string, IComparable>
+            {
+                { "Name", "One" }, { "Enabled", true }, { "Count", 3 }, { "Access", FileAccess.ReadWrite }, { "Text", "it's" },
+            };
             ICondition parsed = new PathParser().Parse("Button[" + condition + "]")[0].Condition;
 
             IComparable value;

@@ -7,19 +7,16 @@ namespace BizUnit.UIAutomation.Core
 
     /// <summary>
     /// Walks the UI Automation tree from the root, node by node of the parsed path, taking the first
-    /// element that matches each node.
+    /// element that matches each node. Each path gets its own parser, as storyboard chains resolve
+    /// on several threads at once.
     /// </summary>
     public class AutomationElementResolver : IAutomationElementResolver
     {
-        #region private members
-        private readonly IPathParser parser = new PathParser();
-        #endregion private members
-
         #region IAutomationElementResolver Members
         public AutomationElement Resolve(AutomationElement rootElement, string elementPath)
         {
             AutomationElement current = rootElement;
-            foreach (IPathNode node in this.parser.Parse(elementPath))
+            foreach (IPathNode node in new PathParser().Parse(elementPath))
             {
                 current = FindFirst(current, node);
                 if (current == null)

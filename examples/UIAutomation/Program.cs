@@ -1,5 +1,6 @@
-// Example (Windows only, UI Automation): starts Notepad, plays a storyboard that writes into its edit
-// control, then ends Notepad through ShutdownApplicationStep, as a BizUnit test would.
+// Example (Windows only, UI Automation): starts Notepad, plays a storyboard that writes into its text
+// area (a Document to UI Automation), then asks Notepad's window to close through
+// ShutdownApplicationStep, as a BizUnit test would.
 namespace UIAutomationExample
 {
     using System;
@@ -17,7 +18,7 @@ namespace UIAutomationExample
             notepad.WaitForInputIdle();
 
             Storyboard storyboard = new Storyboard();
-            storyboard.AddAction("/Window//Edit", false, TimeSpan.Zero, new SetValueAction { Value = "Written by a UI automation storyboard" });
+            storyboard.AddAction("/Window//Document", false, TimeSpan.Zero, new SetValueAction { Value = "Written by a UI automation storyboard" });
             storyboard.Play(notepad.MainWindowHandle);
             Console.WriteLine("Storyboard played against Notepad ({0})", notepad.Id);
 

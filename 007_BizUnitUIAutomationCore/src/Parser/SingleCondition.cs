@@ -5,7 +5,9 @@ namespace BizUnit.UIAutomation.Core.Parser
 
     /// <summary>
     /// Compares the property named by the left terminal with the right terminal's text, converted
-    /// to the property value's type. A property the element lacks equals nothing.
+    /// to the property value's type; an enum value is compared by its name, ignoring case. A quoted
+    /// literal's escaped quotes (\') are compared as plain quotes. A property the element lacks
+    /// equals nothing.
     /// </summary>
     public class SingleCondition : ISingleCondition
     {
@@ -48,8 +50,11 @@ namespace BizUnit.UIAutomation.Core.Parser
         public bool Evaluate(IPropertyContext propertyContext)
         {
             IProperty property = propertyContext.GetProperty(this.left.Token);
+            string token = this.right.TerminalType == TerminalType.StringLiteral ? this.right.Token.Replace("\\'", "'") : this.right.Token;
             bool equal = property != null && property.Value != null
-                && property.Value.CompareTo(property.Value is string ? this.right.Token : Convert.ChangeType(this.right.Token, property.Value.GetType(), CultureInfo.InvariantCulture)) == 0;
+                && (property.Value is Enum
+                    ? string.Equals(property.Value.ToString(), token, StringComparison.OrdinalIgnoreCase)
+                    : property.Value.CompareTo(property.Value is string ? token : Convert.ChangeType(token, property.Value.GetType(), CultureInfo.InvariantCulture)) == 0);
             return this.operatior == ComparisonOperator.Equal ? equal : !equal;
         }
         #endregion
