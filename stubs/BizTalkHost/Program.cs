@@ -1,5 +1,5 @@
 // Stand-in for a BizTalk host: a FILE receive location (each file in a folder is taken and deleted)
-// and an HTTP one (POST, answered 202). Each message activates every orchestration of the configured
+// and an HTTP one (a post, answered 202). Each message activates every orchestration of the configured
 // assembly whose activating receive takes its type; a message that none takes is set aside.
 namespace BizTalkHost
 {
@@ -62,12 +62,6 @@ namespace BizTalkHost
             while (true)
             {
                 HttpListenerContext context = listener.GetContext();
-                if (context.Request.HttpMethod != "POST")
-                {
-                    context.Response.StatusCode = 405;
-                    context.Response.Close();
-                    continue;
-                }
                 string body = new StreamReader(context.Request.InputStream, context.Request.ContentEncoding).ReadToEnd();
                 context.Response.StatusCode = 202;
                 context.Response.Close();

@@ -26,15 +26,8 @@ namespace System.Messaging
 
         public object Body
         {
-            get { return this.FormatterOrThrow().Read(this); }
-            set { this.FormatterOrThrow().Write(this, value); }
-        }
-
-        private IMessageFormatter FormatterOrThrow()
-        {
-            if (this.Formatter == null)
-                throw new InvalidOperationException("The message has no formatter");
-            return this.Formatter;
+            get { return this.Formatter.Read(this); }
+            set { this.Formatter.Write(this, value); }
         }
     }
 

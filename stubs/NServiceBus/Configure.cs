@@ -34,10 +34,6 @@ namespace NServiceBus
 
         internal bool Transactional { get; private set; }
 
-        internal bool Purge { get; private set; }
-
-        internal bool SubscriptionStorage { get; private set; }
-
         internal bool Handlers { get; private set; }
 
         /// <summary>
@@ -70,9 +66,11 @@ namespace NServiceBus
             return this;
         }
 
+        /// <summary>
+        /// The subscription storage section, where the source has one, decides.
+        /// </summary>
         public Configure MsmqSubscriptionStorage()
         {
-            this.SubscriptionStorage = true;
             return this;
         }
 
@@ -90,9 +88,11 @@ namespace NServiceBus
             return this;
         }
 
+        /// <summary>
+        /// Every caller keeps what waits in its input queue.
+        /// </summary>
         public Configure PurgeOnStartup(bool purge)
         {
-            this.Purge = purge;
             return this;
         }
 
@@ -212,7 +212,7 @@ namespace NServiceBus.Config
     }
 
     /// <summary>
-    /// The endpoint (queue) that owns the messages of an assembly, or of one type.
+    /// The endpoint (queue) that owns the messages of an assembly.
     /// </summary>
     public class MessageEndpointMapping : ConfigurationElement
     {

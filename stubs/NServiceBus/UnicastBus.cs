@@ -32,7 +32,7 @@ namespace NServiceBus.Unicast
             this.transport = configure.Source.GetConfiguration<MsmqTransportConfig>();
             this.routing = configure.Source.GetConfiguration<UnicastBusConfig>();
             MsmqSubscriptionStorageConfig storage = configure.Source.GetConfiguration<MsmqSubscriptionStorageConfig>();
-            if (configure.SubscriptionStorage && storage != null)
+            if (storage != null)
                 this.subscriptions = new MsmqSubscriptionStorage(storage.Queue);
             Type[] types = configure.Assemblies.SelectMany(a => a.GetTypes()).ToArray();
             this.serializer = new XmlMessageSerializer(types);
@@ -53,8 +53,6 @@ namespace NServiceBus.Unicast
         public IBus Start()
         {
             this.input = OpenQueue(this.transport.InputQueue);
-            if (this.configure.Purge)
-                this.input.Purge();
             if (this.subscriptions != null)
                 this.subscriptions.Init();
             this.Subscribe();
@@ -81,7 +79,7 @@ namespace NServiceBus.Unicast
             {
                 foreach (MessageEndpointMapping mapping in this.routing.MessageEndpointMappings)
                 {
-                    if (mapping.Messages == messageType.FullName || mapping.Messages == messageType.Assembly.GetName().Name)
+                    if (mapping.Messages == messageType.Assembly.GetName().Name)
                     {
                         byte[] address = Encoding.UTF8.GetBytes(this.transport.InputQueue);
                         OpenQueue(mapping.Endpoint).Send(new Message { Label = SubscribeLabel + messageType.FullName, BodyStream = new MemoryStream(address) });

@@ -114,8 +114,7 @@ namespace NServiceBus.Unicast
                     implemented.SetGetMethod(getter);
                     implemented.SetSetMethod(setter);
                     builder.DefineMethodOverride(getter, property.GetGetMethod());
-                    if (property.CanWrite)
-                        builder.DefineMethodOverride(setter, property.GetSetMethod());
+                    builder.DefineMethodOverride(setter, property.GetSetMethod());
                 }
                 implementation = builder.CreateType();
                 this.implementations.Add(contract, implementation);

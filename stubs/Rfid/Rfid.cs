@@ -62,7 +62,7 @@ namespace Microsoft.SensorServices.Rfid
         public string ProcessName { get; private set; }
 
         /// <summary>
-        /// One logger per name, writing to the console at Info level unless set otherwise.
+        /// One logger per name, writing to the console.
         /// </summary>
         public static ILogger GetLogger(string name)
         {
@@ -88,8 +88,7 @@ namespace Microsoft.SensorServices.Rfid
 
             public void Info(string message)
             {
-                if (this.CurrentLevel >= Level.Info)
-                    Console.WriteLine("[{0}] {1}", this.name, message);
+                Console.WriteLine("[{0}] {1}", this.name, message);
             }
 
             public void Info(string format, params object[] args)
@@ -110,11 +109,7 @@ namespace Microsoft.SensorServices.Rfid
 
     public enum Level
     {
-        Off,
-        Error,
-        Warning,
-        Info,
-        Verbose
+        Info
     }
 
     public class RfidEventHandlerMetadata

@@ -110,11 +110,9 @@ namespace Microsoft.BizTalk.XLANGs.BTXEngine
     /// </summary>
     public abstract class BTXPortBase
     {
-        private bool closed;
-
         public bool GetMessageId(SubscriptionWrapper subscription, Segment segment, Context context, out Envelope envelope)
         {
-            envelope = this.closed ? null : subscription.Next();
+            envelope = subscription.Next();
             return envelope != null;
         }
 
@@ -125,7 +123,6 @@ namespace Microsoft.BizTalk.XLANGs.BTXEngine
 
         public void Close(Context context, Segment segment)
         {
-            this.closed = true;
         }
     }
 }

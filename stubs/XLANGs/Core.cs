@@ -3,7 +3,6 @@
 namespace Microsoft.XLANGs.Core
 {
     using System;
-    using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
     using System.Reflection;
@@ -67,12 +66,11 @@ namespace Microsoft.XLANGs.Core
     }
 
     /// <summary>
-    /// A scope's state: the messages it holds and its error handling.
+    /// A scope's state and its error handling. The messages it holds need no releasing here.
     /// </summary>
     public abstract class Context : IStateManager
     {
         protected Service _service;
-        private readonly List<BTXMessage> messages = new List<BTXMessage>();
 
         protected Context(Service service, string name)
         {
@@ -106,20 +104,14 @@ namespace Microsoft.XLANGs.Core
 
         public void RefMessage(BTXMessage message)
         {
-            this.messages.Add(message);
         }
 
         public void UnrefMessage(BTXMessage message)
         {
-            this.messages.Remove(message);
         }
 
-        /// <summary>
-        /// Releases the messages the scope still holds.
-        /// </summary>
         public void Finally()
         {
-            this.messages.Clear();
         }
 
         public bool CleanupAndPrepareToCommit(Segment segment)
