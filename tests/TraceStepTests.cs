@@ -34,7 +34,7 @@ namespace Acme.Tests
         {
             string message = "Traced by a test " + Guid.NewGuid();
 
-            RunTraceCase(message, "^" + message + "$", 30);
+            RunTraceCase(message);
         }
 
         [TestCase(typeof(PollForEvent))]
@@ -82,11 +82,11 @@ namespace Acme.Tests
         /// A test case file as the scenarios write them: start the trace and clean its queue, trace a
         /// message, look for it anywhere and then at the head of the queue, stop the trace.
         /// </summary>
-        private static void RunTraceCase(string message, string regEx, int timeoutSeconds)
+        private static void RunTraceCase(string message)
         {
             XElement[] poll =
             {
-                new XElement("RegEx", regEx), new XElement("IncludeBodyCompare", false), new XElement("TimeoutSeconds", timeoutSeconds),
+                new XElement("RegEx", "^" + message + "$"), new XElement("IncludeBodyCompare", false), new XElement("TimeoutSeconds", 30),
                 new XElement("DeleteAfterFound", false), new XElement("QueuePath", @".\private$\TraceMonitorQueue"),
             };
             XElement testCase = new XElement("TestCase", new XAttribute("testName", "TraceSteps"),

@@ -54,7 +54,7 @@ namespace BizUnit.UIAutomation.Core.Parser
             bool equal = property != null && property.Value != null
                 && (property.Value is Enum
                     ? string.Equals(property.Value.ToString(), token, StringComparison.OrdinalIgnoreCase)
-                    : property.Value.CompareTo(property.Value is string ? token : Convert.ChangeType(token, property.Value.GetType(), CultureInfo.InvariantCulture)) == 0);
+                    : property.Value.CompareTo(Convert.ChangeType(token, property.Value.GetType(), CultureInfo.InvariantCulture)) == 0);
             return this.operatior == ComparisonOperator.Equal ? equal : !equal;
         }
         #endregion
