@@ -51,7 +51,6 @@ namespace Acme.Tests
             }
         }
 
-        [TestCase("LoggingEnabled", typeof(KeyNotFoundException))]
         [TestCase("TransportQueue", typeof(ApplicationException))]
         public void InitWithoutAParameterFails(string parameter, Type exception)
         {
@@ -59,6 +58,15 @@ namespace Acme.Tests
             parameters.Remove(parameter);
 
             Assert.Throws(exception, () => new NSBEventPublisher().Init(parameters, new RfidProcessContext("Tests")));
+        }
+
+        [Test]
+        public void InitWithoutTheOptionalLoggingEnabledSucceeds()
+        {
+            Dictionary<string, object> parameters = Parameters();
+            parameters.Remove("LoggingEnabled");
+
+            Assert.DoesNotThrow(() => new NSBEventPublisher().Init(parameters, new RfidProcessContext("Tests")));
         }
 
         private static Dictionary<string, object> Parameters()

@@ -97,10 +97,9 @@ namespace Acme
                             }
                         }
 
-                        // Direct cast with no key check: if LoggingEnabled is absent this throws
-                        // KeyNotFoundException, unlike GetProperty, and a non-bool value throws
-                        // InvalidCastException.
-                        _LogRequired = (bool)parameters["LoggingEnabled"];
+                        // Optional: if LoggingEnabled is absent it takes the metadata's default of
+                        // false. A non-bool value throws InvalidCastException.
+                        _LogRequired = parameters.ContainsKey("LoggingEnabled") && (bool)parameters["LoggingEnabled"];
                         string subscriptionQueue = GetProperty<string>("SubscriptionQueue", parameters);
                         string transportQueue = GetProperty<string>("TransportQueue", parameters);
                         string errorQueue = GetProperty<string>("ErrorQueue", parameters);
