@@ -55,10 +55,21 @@ namespace BTS.Testing.TraceMonitor.BizUnitSteps
 
             traceProcess.StartInfo = traceStartInfo;
             traceProcess.Start();
+            // Only the handle is released; the tool runs on.
+            traceProcess.Dispose();
 
             TraceControlServiceClient serviceClient = new TraceControlServiceClient();
-            // Sent straight after launch, with no wait for the tool to come up.
-            serviceClient.Start();
+            try
+            {
+                // Sent straight after launch, with no wait for the tool to come up.
+                serviceClient.Start();
+                serviceClient.Close();
+            }
+            catch
+            {
+                serviceClient.Abort();
+                throw;
+            }
         }
 
         public void Validate(Context context)

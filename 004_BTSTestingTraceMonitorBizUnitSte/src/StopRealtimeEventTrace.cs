@@ -30,8 +30,17 @@ namespace BTS.Testing.TraceMonitor.BizUnitSteps
         {
             // Stop the trace monitor
             TraceControlServiceClient serviceClient = new TraceControlServiceClient();
-            // Stop is sent before any kill, so the monitor receives it while it is still running.
-            serviceClient.Stop();
+            try
+            {
+                // Stop is sent before any kill, so the monitor receives it while it is still running.
+                serviceClient.Stop();
+                serviceClient.Close();
+            }
+            catch
+            {
+                serviceClient.Abort();
+                throw;
+            }
 
             // To cover the States where the UI isn't loaded, we need to manually kill the Monitor's process
             Process[] tracingProcesses = Process.GetProcessesByName(StopRealtimeEventTrace.TraceMonitorProcessName);

@@ -84,6 +84,13 @@ namespace System.Messaging
             return new MessageEnumerator(this);
         }
 
+        /// <summary>
+        /// Nothing to release: each call opens the queue's files itself.
+        /// </summary>
+        public void Close()
+        {
+        }
+
         internal IEnumerable<string> Ids()
         {
             this.CheckExists();
@@ -192,6 +199,13 @@ namespace System.Messaging
             this.last = next;
             this.Current = this.queue.Read(next);
             return true;
+        }
+
+        /// <summary>
+        /// Nothing to release: MoveNext reads the queue's folder anew each time.
+        /// </summary>
+        public void Close()
+        {
         }
     }
 }

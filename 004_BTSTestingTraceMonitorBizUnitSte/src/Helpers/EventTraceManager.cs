@@ -138,6 +138,8 @@ namespace BTS.Testing.TraceMonitor.BizUnitSteps.Helpers
                     break;
                 }
             }
+            enumerator.Close();
+            queue.Close();
             return found;
         }
 
