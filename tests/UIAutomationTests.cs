@@ -61,6 +61,15 @@ namespace Acme.Tests
             Assert.That(parsed.Evaluate(new PropertyContext(name => element.TryGetValue(name, out value) ? value : null)), Is.EqualTo(expected));
         }
 
+        [Test]
+        public void APropertyTheElementLacksIsNullAtEveryLookup()
+        {
+            PropertyContext context = new PropertyContext(name => null);
+
+            Assert.That(context.GetProperty("Missing"), Is.Null);
+            Assert.That(context.GetProperty("Missing"), Is.Null);
+        }
+
         [TestCase("Button[@Name='One' xor @Id='b']", 18)]
         [TestCase("Button[@Name~'One']", 12)]
         [TestCase("Button[@Name!'One']", 13)]

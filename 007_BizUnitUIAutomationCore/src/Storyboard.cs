@@ -132,7 +132,11 @@ namespace BizUnit.UIAutomation.Core
             }
             catch (Exception exception)
             {
-                exceptionList.Add(exception);
+                // Chains on separate threads can fail at the same time.
+                lock (exceptionList)
+                {
+                    exceptionList.Add(exception);
+                }
             }
         }
         #endregion private methods

@@ -30,8 +30,8 @@ namespace BizUnit.UIAutomation.Core.Parser
                 if (value == null)
                 {
                     // A null result is cached as EmptyProperty, so a missing attribute is not
-                    // asked for again. The first lookup returns EmptyProperty itself.
-                    properties.Add(propertyName, property = Property.EmptyProperty);
+                    // asked for again. The lookup returns null, as later ones do.
+                    properties.Add(propertyName, Property.EmptyProperty);
                 }
                 else
                 {

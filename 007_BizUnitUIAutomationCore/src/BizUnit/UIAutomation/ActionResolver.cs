@@ -38,9 +38,9 @@ namespace BizUnit.UIAutomation
             foreach (var item in propeties)
             {
                 PropertyInfo pInfo = type.GetProperty(item.Key);
-                // Convert.ChangeType needs IConvertible, so enum properties such as ScrollAmount
-                // cannot be converted from strings here. An unknown key leaves pInfo null.
-                object value = Convert.ChangeType(item.Value, pInfo.PropertyType);
+                // Enum properties such as ScrollAmount are parsed from their names; other types
+                // are converted with Convert.ChangeType. An unknown key leaves pInfo null.
+                object value = pInfo.PropertyType.IsEnum ? Enum.Parse(pInfo.PropertyType, item.Value) : Convert.ChangeType(item.Value, pInfo.PropertyType);
                 pInfo.SetValue(action, value, null);
             }
 
