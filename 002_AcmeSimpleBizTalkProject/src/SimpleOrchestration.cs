@@ -926,11 +926,12 @@ namespace Acme.SimpleBizTalkProject {
                     }
                     goto case 29;
                 case 29:
-                    // Unlike the other steps here, this event fires before Progress advances, so
-                    // it can fire again if the instance pauses at the next check.
-                    Tracker.FireEvent(__eventLocations[14], __eventData[3], _stateMgrs[1].TrackDataStream);
-                    if (!PostProgressInc(s, context, 30)) {
+                    if (!PreProgressInc(s, context, 30)) {
                         return global::Microsoft.XLANGs.Core.StopConditions.Paused;
+                    }
+                    Tracker.FireEvent(__eventLocations[14], __eventData[3], _stateMgrs[1].TrackDataStream);
+                    if (IsDebugged) {
+                        return global::Microsoft.XLANGs.Core.StopConditions.InBreakpoint;
                     }
                     goto case 30;
                 case 30:
