@@ -10,8 +10,8 @@ namespace BizUnit.UIAutomation.Core.Actions
 
         public void Execute(ref AutomationElement element)
         {
-            ExpandCollapsePattern comboBox = (ExpandCollapsePattern)element.GetCurrentPattern(ExpandCollapsePattern.Pattern);
-            comboBox.Collapse();
+            ExpandCollapsePattern expandCollapse = (ExpandCollapsePattern)element.GetCurrentPattern(ExpandCollapsePattern.Pattern);
+            expandCollapse.Collapse();
         }
     }
 }

@@ -10,8 +10,8 @@ namespace BizUnit.UIAutomation.Core.Actions
 
         public void Execute(ref AutomationElement element)
         {
-            SelectionItemPattern toggle = (SelectionItemPattern)element.GetCurrentPattern(SelectionItemPattern.Pattern);
-            toggle.RemoveFromSelection(); 
+            SelectionItemPattern selectionItem = (SelectionItemPattern)element.GetCurrentPattern(SelectionItemPattern.Pattern);
+            selectionItem.RemoveFromSelection(); 
         }
     }
 }
