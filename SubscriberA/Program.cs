@@ -10,7 +10,7 @@ using Microsoft.SensorServices.Rfid.Utilities;
 
 namespace SubscriberA
 {
-    public class RFIDMessgeHandler : IMessageHandler<IRfidMessage>
+    public class RFIDMessageHandler : IMessageHandler<IRfidMessage>
     {
         #region IMessageHandler<IRfidMessage> Members
 

@@ -47,7 +47,7 @@ namespace SubscriberB
     }
 
 
-    public class RFIDMessgeHandler : IMessageHandler<IRfidMessage>
+    public class RFIDMessageHandler : IMessageHandler<IRfidMessage>
     {
         /// <summary>
         /// Data and ID are hex-encoded before output.
