@@ -8,7 +8,7 @@ namespace BizUnit.UIAutomation.Core
     /// </summary>
     public interface IStoryboard
     {
-        void AddAction(string elementPath,bool useSeperateThread, TimeSpan DelayBy, params IAction[] actions);
+        void AddAction(string elementPath,bool useSeperateThread, TimeSpan delayBy, params IAction[] actions);
         void Play(AutomationElement rootElement);
         void Play(IntPtr rootElement);
     }

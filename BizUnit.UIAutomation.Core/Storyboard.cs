@@ -38,9 +38,9 @@ namespace BizUnit.UIAutomation.Core
         /// Chains run in the order they were added. Each one resolves its element path once and
         /// then applies its actions in sequence.
         /// </summary>
-        public void AddAction(string elementPath, bool useSeperateThread, TimeSpan DelayBy, params IAction[] actions)
+        public void AddAction(string elementPath, bool useSeperateThread, TimeSpan delayBy, params IAction[] actions)
         {
-            actionChainList.Add(new ActionChain(elementPath, useSeperateThread, DelayBy, actions));
+            actionChainList.Add(new ActionChain(elementPath, useSeperateThread, delayBy, actions));
         }
 
         public void Play(AutomationElement rootElement)

@@ -84,7 +84,7 @@ namespace BTS.Testing.TraceMonitor.BizUnitSteps.Helpers
             // checked only after a full pass, so a long queue can run past it.
             bool found = false;
             //Begin the polling timer
-            DateTime TimeThen = System.DateTime.Now.AddSeconds(timeoutSeconds);
+            DateTime deadline = System.DateTime.Now.AddSeconds(timeoutSeconds);
             MessageQueue queue = new MessageQueue(queuePath);
 
             // GetMessageEnumerator2 returns a dynamic enumerator, so later passes of the outer
@@ -133,7 +133,7 @@ namespace BTS.Testing.TraceMonitor.BizUnitSteps.Helpers
                         break;
                 }
 
-                if (found || (DateTime.Now > TimeThen))
+                if (found || (DateTime.Now > deadline))
                 {
                     break;
                 }

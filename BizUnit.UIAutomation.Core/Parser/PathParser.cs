@@ -53,7 +53,7 @@ namespace BizUnit.UIAutomation.Core.Parser
         {
             ScopeRule scopeRule = GetScopeRule();
 
-            string nodeName = (string)null;
+            string nodeName = null;
 
             SkipWhitespace();
             // At the end of the input the node keeps a null name.
@@ -351,11 +351,11 @@ namespace BizUnit.UIAutomation.Core.Parser
             if (peekChar == '(')
             {
                 textReader.Get();
-                var Id = new StringBuilder();
+                var id = new StringBuilder();
                 char? ch = textReader.Peek();
                 while (ch.HasValue && ch != ')')
                 {
-                    Id.Append(ch.Value);
+                    id.Append(ch.Value);
                     textReader.Get();
 
                     //move to the next char
@@ -369,7 +369,7 @@ namespace BizUnit.UIAutomation.Core.Parser
                 }
                 
                 textReader.Get();
-                return Id.ToString();
+                return id.ToString();
             }
             else if (peekChar == '*')
             {

@@ -13,7 +13,7 @@ namespace BizUnit.UIAutomation
     /// </summary>
     interface IActionResolver
     {
-        IAction ResolveAction(string actionName, IDictionary<string, string> propeties);
+        IAction ResolveAction(string actionName, IDictionary<string, string> properties);
     }
     #endregion
 
@@ -21,7 +21,7 @@ namespace BizUnit.UIAutomation
     {
         #region IActionResolver Members
 
-        public IAction ResolveAction(string actionName, IDictionary<string, string> propeties)
+        public IAction ResolveAction(string actionName, IDictionary<string, string> properties)
         {
             Type type;
             // A short name is looked up in the built-in actions namespace. A dotted name is
@@ -35,7 +35,7 @@ namespace BizUnit.UIAutomation
             IAction action = (IAction)Activator.CreateInstance(type);
 
             //Initialize the action properites
-            foreach (var item in propeties)
+            foreach (var item in properties)
             {
                 PropertyInfo pInfo = type.GetProperty(item.Key);
                 // Enum properties such as ScrollAmount are parsed from their names; other types
