@@ -24,8 +24,8 @@ namespace BizUnit.UIAutomation
         {
             // The stored value must be a decimal process id. Otherwise Int32.Parse throws
             // FormatException.
-            string key = context.GetValue("LogicalProcessId_" + this.logicalProcessId);            
-            Process process = Process.GetProcessById(Int32.Parse(key));
+            string processId = context.GetValue("LogicalProcessId_" + this.logicalProcessId);            
+            Process process = Process.GetProcessById(Int32.Parse(processId));
             // Asks for a normal close of the main window and does not wait for the process to
             // exit. Close only releases this Process handle and does not end the process.
             process.CloseMainWindow();
