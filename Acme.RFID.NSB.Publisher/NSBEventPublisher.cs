@@ -89,12 +89,9 @@ namespace Acme
                         // Must come first, because the lines below log through _Logger.
                         InitializeLog(container);
                         _Logger.Info(string.Format("No parameters: {0}", parameters.Count.ToString()));
+                        foreach (KeyValuePair<string, object> parameter in parameters)
                         {
-                            IEnumerator<KeyValuePair<string, object>> _enum = parameters.GetEnumerator();
-                            while (_enum.MoveNext())
-                            {
-                                _Logger.Info(string.Format("Key={0}", _enum.Current.Key));
-                            }
+                            _Logger.Info(string.Format("Key={0}", parameter.Key));
                         }
 
                         // Optional: if LoggingEnabled is absent it takes the metadata's default of

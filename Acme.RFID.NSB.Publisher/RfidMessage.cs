@@ -61,10 +61,9 @@ namespace Acme
                             // Copies the vendor data into a new dictionary on every get, so
                             // callers never change the event's own data. A key that repeats in the
                             // enumeration makes Add throw.
-                            IEnumerator<KeyValuePair<string, object>> enumerator = _TagReadEvent.VendorSpecificData.GetEnumerator();
-                            while (enumerator.MoveNext())
+                            foreach (KeyValuePair<string, object> item in _TagReadEvent.VendorSpecificData)
                             {
-                                dict.Add(enumerator.Current.Key, enumerator.Current.Value);
+                                dict.Add(item.Key, item.Value);
                             }
                             return dict;
                         }
